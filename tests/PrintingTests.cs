@@ -55,7 +55,7 @@ public class PrintingTests
     }
 
     [Fact]
-    public void WheelWithoutKeysScrollsAndDoesNotZoom()
+    public void WheelWithoutKeysIsPassedOnAndDoesNotZoom()
     {
         Wheel control = new Wheel();
         bool zoomed = false, passedOn = false;
