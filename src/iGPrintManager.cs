@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 
@@ -71,9 +72,10 @@ namespace EvteRio.Windows.iGridLib.Printing
             for (float y = bounds.Top; fRowIndex < fRows.Count && (y == bounds.Top || y + height <= bounds.Bottom); y += height)
             {
                 // Mono misplaces printed text drawn away from the origin.
+                GraphicsState state = e.Graphics.Save();
                 e.Graphics.TranslateTransform(bounds.Left, y);
                 e.Graphics.DrawString(fRows[fRowIndex++], fFont, Brushes.Black, 0, 0);
-                e.Graphics.ResetTransform();
+                e.Graphics.Restore(state);
             }
             e.HasMorePages = fRowIndex < fRows.Count;
         }
