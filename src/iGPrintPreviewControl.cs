@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using System.Drawing.Printing;
 
 namespace EvteRio.Windows.iGridLib.Printing
 {
