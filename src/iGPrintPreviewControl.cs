@@ -24,19 +24,19 @@ namespace EvteRio.Windows.iGridLib.Printing
             {
                 // The high word of WParam holds the signed wheel delta; negative means the wheel
                 // turned toward the user.
-                int value = ((short)((long)m.WParam >> 16));
+                int delta = (short)((long)m.WParam >> 16);
                 if (Control.ModifierKeys == Keys.None ||
                     Control.ModifierKeys == Keys.Shift)
                 {
                     // Shift alone scrolls sideways by a page, no modifier scrolls vertically, and
                     // any other key combination except Control alone does nothing extra.
                     int scrollType = (Control.ModifierKeys == Keys.Shift) ? WM_HSCROLL : WM_VSCROLL;
-                    IntPtr lValue = (IntPtr)((value < 0) ? SB_PAGEDOWN : SB_PAGEUP);
-                    SendMessage(this.Handle, scrollType, lValue, IntPtr.Zero);
+                    IntPtr wParam = (IntPtr)((delta < 0) ? SB_PAGEDOWN : SB_PAGEUP);
+                    SendMessage(this.Handle, scrollType, wParam, IntPtr.Zero);
                 }
                 else if (Control.ModifierKeys == Keys.Control)
                 {
-                    if (value < 0) OnZoomOut(EventArgs.Empty);
+                    if (delta < 0) OnZoomOut(EventArgs.Empty);
                     else OnZoomIn(EventArgs.Empty);
                 }
             }
