@@ -35,12 +35,12 @@ namespace EvteRio.Windows.iGridLib.Printing
             // We cannot use the IPrintManager.PrintingStopped because
             // that is only a temp stop that might need to be resumed at some point.
 
-            // Therefore restorting the state of this property is being taken care of here.
-            bool HasMorePagesState = e.HasMorePages;
+            // Therefore restoring the state of this property is being taken care of here.
+            bool hasMorePagesState = e.HasMorePages;
             base.OnPrintPage(e);
             // A page handler may turn HasMorePages back on, but once the manager has cleared it
             // printing must stop, so only that decision is reapplied.
-            if (!HasMorePagesState) e.HasMorePages = false;
+            if (!hasMorePagesState) e.HasMorePages = false;
         }
     }
 }
